@@ -179,8 +179,8 @@ public class GamePlay : MonoBehaviour {
 	public void DisableHit()
 	{
 		Debug.Log ("Disable Hit is called");
-		// This is skipped while CheckEnemyDead is set, so the attack pose from EnemyCheck is kept.
-		// Only Start clears that flag.
+		// This is skipped while CheckEnemyDead is set, so the attack pose from EnemyCheck is kept
+		// until ResumePanel clears that flag.
 		if (!CheckEnemyDead) {
 				Roar.Stop ();
 				SelectedCar.GetComponent<PlayerWeapon3rdPerson> ().Attack = false;
@@ -280,6 +280,7 @@ public class GamePlay : MonoBehaviour {
 
 	public void ResumePanel()
 	{
+		CheckEnemyDead = false;
 		RCCCanvas.SetActive (true);
 		cam.SetActive (true);
 

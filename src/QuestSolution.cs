@@ -52,11 +52,9 @@ public class QuestSolution : MonoBehaviour {
             Benches.SetActive(true);
         if (gameplay.LevelInfo.metalFence)
             MetalFence.SetActive(true);
-        // Streetlamps are only enabled when fence is off, so a level flagged for both shows the
-        // fence row and not the lamp row.
         if (gameplay.LevelInfo.fence)
             Fence.SetActive(true);
-        else if (gameplay.LevelInfo.streetlamps)
+        if (gameplay.LevelInfo.streetlamps)
             Streetlamps.SetActive(true);
         if (gameplay.LevelInfo.trees)
             Trees.SetActive(true);

@@ -22,9 +22,7 @@ public class ReduceHealth : MonoBehaviour {
         // division, which would give 0 until full health.
         float size = ((float)ai.currentHealth / (float)ai.startingHealth);
         Scale.localScale = new Vector3(size, Scale.localScale.y, Scale.localScale.z);
-        // Only an exact zero counts as dead; health that drops below zero never triggers this
-        // branch.
-        if (ai.currentHealth == 0)
+        if (ai.currentHealth <= 0)
         {
             item.DestroyItem(true);
             // The flag keeps EnemyCheck from running twice before the object is disabled.

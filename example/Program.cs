@@ -20,11 +20,10 @@ public static class Program {
 		Print ();
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
-			string[] words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 0)
+			if (line.Trim () == "")
 				continue;
 			try {
-				Run (words);
+				Run (line);
 			} catch (Exception e) {
 				Console.WriteLine ("can't carry out \"" + line + "\": " + e.Message);
 			}
@@ -38,7 +37,9 @@ public static class Program {
 		}
 	}
 
-	static void Run (string[] words) {
+	/// <summary>Carries out one command line.</summary>
+	public static void Run (string line) {
+		string[] words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words [0] == "wait") {
 			Scene.Wait (float.Parse (words [1]));
 			return;

@@ -111,9 +111,13 @@ public class JobTests : SceneTest {
 	[Fact]
 	public void SkipLevel () {
 		Load (0);
+		// A pending resume waits while the skip is served.
+		GamePlay.timesof = true;
 		Run ("click GamePlay SkipLevelCLick");
 		Assert.Contains ("Advertisement.Show rewardedVideo", log.ToString ());
 		Assert.Equal (1, PlayerPrefs.GetInt ("CurrentLevel"));
+		Assert.NotEqual (50, game.timer);
+		Assert.True (GamePlay.timesof);
 		Assert.True (game.Loading.activeSelf);
 		Assert.Equal ("GamePlay", Application.levelToLoad);
 	}

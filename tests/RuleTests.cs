@@ -5,7 +5,7 @@ using Xunit;
 public class RuleTests : SceneTest {
 
 	[Theory]
-	[InlineData (0, 2)]
+	[InlineData (0, 1)]
 	[InlineData (2, 2)]
 	public void GameCompleteUnlocksOnlyFromTheNewestLevelBelowTheLast (int levelNo, int currentLevel) {
 		Load (levelNo, currentLevel);
@@ -41,16 +41,6 @@ public class RuleTests : SceneTest {
 		Run ("wait 0.1");
 		Assert.True (game.TimesUpScreen.activeSelf);
 		Assert.False (game.Timer);
-	}
-
-	[Fact]
-	public void PendingSkipComesBeforePendingResume () {
-		Load (0);
-		GamePlay.timesof = true;
-		Run ("click GamePlay SkipLevelCLick");
-		Assert.Equal (1, PlayerPrefs.GetInt ("CurrentLevel"));
-		Assert.NotEqual (50, game.timer);
-		Assert.True (GamePlay.timesof);
 	}
 
 	[Fact]

@@ -307,11 +307,15 @@ public class GamePlay : MonoBehaviour {
 	}
 	public void SkipLevel()
 	{
-		// Skipping never moves CurrentLevel past TotalLevels - 1.
+		// Skipping never moves CurrentLevel past TotalLevels - 1. As in NextCLick, LevelNo then moves on
+		// when a higher level is unlocked.
 		if (PlayerPrefs.GetInt ("CurrentLevel") >= PlayerPrefs.GetInt ("TotalLevels") - 1) {
 			PlayerPrefs.SetInt ("CurrentLevel", PlayerPrefs.GetInt ("CurrentLevel"));
 		} else {
 			PlayerPrefs.SetInt ("CurrentLevel", PlayerPrefs.GetInt ("CurrentLevel") + 1);
+		}
+		if (PlayerPrefs.GetInt ("CurrentLevel") > PlayerPrefs.GetInt ("LevelNo")) {
+			PlayerPrefs.SetInt ("LevelNo", PlayerPrefs.GetInt ("LevelNo") + 1);
 		}
 		FailedScreen.SetActive (false);
 		Loading.SetActive (true);

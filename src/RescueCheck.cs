@@ -26,7 +26,8 @@ public class RescueCheck : MonoBehaviour {
     }
     private void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag == "Player")
+        // Another entry while Next is pending, as from a second collider of the player, is ignored.
+        if (other.gameObject.tag == "Player" && !IsInvoking("Next"))
         {
             // A trigger while count already equals Players.Length, for instance a repeat entry,
             // completes the level directly.

@@ -57,6 +57,10 @@ namespace UnityEngine {
 			invokes.Add ((now + delay, target, method));
 		}
 
+		internal static bool IsInvoking (MonoBehaviour target, string method) {
+			return invokes.Any (i => i.target == target && i.method == method);
+		}
+
 		/// <summary>Calls the method of that name and argument count, private too, converting the arguments.</summary>
 		internal static bool Call (object target, string method, params object[] args) {
 			MethodInfo m = target.GetType ().GetMethods (BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
@@ -153,6 +157,10 @@ namespace UnityEngine {
 
 		public void Invoke (string methodName, float time) {
 			Engine.Invoke (this, methodName, time);
+		}
+
+		public bool IsInvoking (string methodName) {
+			return Engine.IsInvoking (this, methodName);
 		}
 	}
 

@@ -116,6 +116,7 @@ public class JobTests : SceneTest {
 		Run ("click GamePlay SkipLevelCLick");
 		Assert.Contains ("Advertisement.Show rewardedVideo", log.ToString ());
 		Assert.Equal (1, PlayerPrefs.GetInt ("CurrentLevel"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("LevelNo"));
 		Assert.NotEqual (50, game.timer);
 		Assert.True (GamePlay.timesof);
 		Assert.True (game.Loading.activeSelf);
@@ -243,6 +244,8 @@ public class JobTests : SceneTest {
 		Run ("enter Destination");
 		Assert.False (helpers.Players [0].activeSelf);
 		Assert.True (destination.TargetPlayer [0].activeSelf);
+		// A second collider of the player enters before the delay is over.
+		Run ("enter Destination");
 		Run ("wait 0.7");
 		Assert.True (destination.Players [1].activeSelf);
 		Assert.False (destination.gameObject.activeSelf);

@@ -18,9 +18,9 @@ public class ReduceHealth : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Width is the health fraction, e.g. 30 of 120 gives 0.25; the casts avoid integer
+        // Width is the health fraction, e.g. 30 of 120 gives 0.25; the cast avoids integer
         // division, which would give 0 until full health.
-        float size = ((float)ai.currentHealth / (float)ai.startingHealth);
+        float size = (float)ai.currentHealth / ai.startingHealth;
         Scale.localScale = new Vector3(size, Scale.localScale.y, Scale.localScale.z);
         if (ai.currentHealth <= 0)
         {

@@ -31,7 +31,7 @@ namespace UnityEngine {
 			Time.deltaTime = deltaTime;
 			now += deltaTime;
 			bool started = false;
-			for (int p = 0; p < 3; p++) {
+			for (int p = 0; p < phases.Length; p++) {
 				foreach (MonoBehaviour b in objects.ToArray ().SelectMany (o => o.GetComponents<MonoBehaviour> ())) {
 					if (b.phase == p && b.gameObject.activeInHierarchy) {
 						if (p < 2) {

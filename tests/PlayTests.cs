@@ -36,8 +36,8 @@ public abstract class SceneTest {
 	}
 }
 
-/// <summary>One test a job of shared/JOBS.md.</summary>
-public class JobTests : SceneTest {
+/// <summary>One test for each thing that a player does in the play scene.</summary>
+public class PlayTests : SceneTest {
 
 	[Fact]
 	public void StartLevel () {

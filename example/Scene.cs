@@ -125,7 +125,7 @@ public static class Scene {
 		destination.MMIcon = destination.gameObject.AddComponent<bl_MiniMapItem> ();
 		destination.Players = new GameObject[2];
 		destination.TargetPlayer = new GameObject[2];
-		for (int i = 0; i < 2; i++) {
+		for (int i = 0; i < destination.Players.Length; i++) {
 			RescueLoader loader = Make ("Pickup" + (i + 1), game.Levels [2], i == 0).AddComponent<RescueLoader> ();
 			loader.count = i;
 			loader.destiny = destination.gameObject;
